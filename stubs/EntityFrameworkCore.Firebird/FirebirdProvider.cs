@@ -50,8 +50,6 @@ namespace Microsoft.EntityFrameworkCore
 
         private sealed class ExtensionInfo(IDbContextOptionsExtension extension) : RelationalExtensionInfo(extension)
         {
-            public override bool ShouldUseSameServiceProvider(DbContextOptionsExtensionInfo other) => other is ExtensionInfo;
-
             public override void PopulateDebugInfo(IDictionary<string, string> debugInfo) { }
         }
     }
