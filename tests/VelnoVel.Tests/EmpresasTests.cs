@@ -1,6 +1,10 @@
 using System.Net;
 using FirebirdSql.Data.FirebirdClient;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using VelnoVel.Configurations;
+using VelnoVel.Models;
 using Xunit;
 
 namespace VelnoVel.Tests
@@ -9,9 +13,11 @@ namespace VelnoVel.Tests
     public class EmpresasTests : IClassFixture<WebApplicationFactory<Program>>, IDisposable
     {
         private const string Banco = "database=DALNENIX.FDB;DataSource=localhost;Charset=UTF8;user=SYSDBA;password=YOUR_DB_PASSWORD";
+        private readonly WebApplicationFactory<Program> _fabrica;
         private readonly HttpClient _cliente;
 
         public EmpresasTests(WebApplicationFactory<Program> fabrica){
+            _fabrica = fabrica;
             _cliente = fabrica.CreateClient();
             Executar("update or insert into EMPRESAS values (9001, 'Empresa Teste Um Ltda', 'Teste Um')");
             Executar("update or insert into EMPRESAS values (9002, 'Empresa Teste Dois SA', 'Teste Dois')");
@@ -50,6 +56,19 @@ namespace VelnoVel.Tests
 
             Assert.Contains("\"/api/empresas\"", corpo);
             Assert.Contains("\"/api/empresas/{id}\"", corpo);
+        }
+
+        [Fact]
+        public void RastreiaVariosProdutosDaMesmaEmpresa(){
+            using var escopo = _fabrica.Services.CreateScope();
+            var contexto = escopo.ServiceProvider.GetRequiredService<ContextDataBase>();
+            var empresa = new Empresa { EmpresaId = 9001 };
+
+            contexto.Attach(new Produto { EmpresaId = 9001, Codigo = 1, Empresa = empresa });
+            contexto.Attach(new Produto { EmpresaId = 9001, Codigo = 2, Empresa = empresa });
+
+            Assert.All(contexto.ChangeTracker.Entries<Produto>(), p => Assert.Equal(EntityState.Unchanged, p.State));
+            Assert.Equal(2, contexto.ChangeTracker.Entries<Produto>().Count());
         }
     }
 }

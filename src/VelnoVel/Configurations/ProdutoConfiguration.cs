@@ -30,8 +30,8 @@ namespace VelnoVel.Configurations{
                     .HasConversion(BoolToStringConverter);
 
             builder.HasOne(p => p.Empresa)
-                .WithOne()
-                .HasForeignKey<Produto>(p => p.EmpresaId);
+                .WithMany()
+                .HasForeignKey(p => p.EmpresaId);
 
             /*
             ======== Configurando Relacionamento de UnidadesComerciais ========
