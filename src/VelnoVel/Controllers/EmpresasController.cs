@@ -27,7 +27,7 @@ namespace VelnoVel.Controllers{
         }
 
         [HttpGet("{id}")]
-        public async Task<ActionResult<Empresa>> GetEmpresas(int id){ 
+        public async Task<ActionResult<Empresa>> GetEmpresa(int id){ 
             var empresa = await _context.Empresas.FindAsync(id);
             
             if (empresa == null){
